@@ -17,11 +17,11 @@ namespace Example
             Configuration configuration = JsonConvert.DeserializeObject<Configuration>(File.ReadAllText(args[0]));
 
             object jsonObject;
-            string relationship = configuration.GetRelationshipAsString(args[1], out jsonObject);
-            Console.WriteLine("Relationship of " + args[1] + ": " + relationship);
+            string relationship = "Relationship of " + args[1] + ": " + configuration.GetRelationshipAsString(args[1], out jsonObject);
+            Console.WriteLine(relationship);
             Console.WriteLine(Helper.GetPropertiesAsString(configuration));
 
-            Helper.WriteToApplicationLog("Relationship of " + args[1] + ": " + relationship, EventLogEntryType.Information, configuration.fullLogging);
+            Helper.WriteToApplicationLog(relationship, EventLogEntryType.Information, configuration.fullLogging);
         }
     }
 }
