@@ -17,7 +17,7 @@ namespace CommonHelper
         /// <param name="type">LogEntryType type.</param>
         public static void WriteToApplicationLog(string msg, EventLogEntryType type, bool fullLogging)
         {
-            if (((type == EventLogEntryType.Error) | (type == EventLogEntryType.Warning)) | fullLogging)
+            if (type == EventLogEntryType.Error || type == EventLogEntryType.Warning || fullLogging)
             {
                 msg = "ArcGIS Add-In for M-Files Desktop\nVersion: "+ Assembly.GetExecutingAssembly().GetName().Version.ToString() + "\n\n" + msg;
 
