@@ -24,18 +24,18 @@ namespace CommonHelper
                 EventLog ApplicationEventLog = new EventLog();
                 ApplicationEventLog.Source = "M-Files";
 
-                uint result = 3221487619;
+                uint eventId = 3221487619;
 
                 if (type == EventLogEntryType.Information)
                 {
-                    result = 262148;
+                    eventId = 262148;
                 }
                 else if (type == EventLogEntryType.Warning)
                 {
-                    result = 2147745797;
+                    eventId = 2147745797;
                 }
 
-                ApplicationEventLog.WriteEvent(new EventInstance(result, 0, type), null, msg);
+                ApplicationEventLog.WriteEvent(new EventInstance(eventId, 0, type), null, msg);
             }
         }
 
