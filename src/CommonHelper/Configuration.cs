@@ -48,7 +48,8 @@ namespace CommonHelper
             {
                 foreach (Relationship rel in this.objectTypeRelationships)
                 {
-                    if(rel.externalType.Equals("M-Files.default"))                    {
+                    if(rel.externalType.Equals("M-Files.default"))
+                    {
                         result = JsonConvert.SerializeObject(rel);
                         selectedJsonObj = rel;
                     }
